@@ -60,6 +60,12 @@ namespace SpaceRocks
         private static void SwitchPage(UIElement page)
         {
             // Every earlier child is removed, so only one page is shown at a time.
+            // A game page that leaves stops taking the key events of root.
+            foreach (UIElement shown in myApp.root.Children)
+            {
+                if (shown is SpaceRocks.Page)
+                    myApp.root.KeyDown -= new KeyEventHandler(((SpaceRocks.Page)shown).Page_KeyDown);
+            }
             myApp.root.Children.Clear();
             myApp.root.Children.Add(page);
         }
