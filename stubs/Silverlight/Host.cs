@@ -49,12 +49,13 @@ namespace Silverlight
         }
 
         /// <summary>
-        /// Runs frames, 60 a second, for that many milliseconds of real time; the first at once.
+        /// Runs frames, 60 a second in real time, for that many milliseconds: the frames that start
+        /// within them, the first at once.
         /// </summary>
         public static void Run(int milliseconds)
         {
-            Stopwatch clock = Stopwatch.StartNew();
-            Frames(() => clock.ElapsedMilliseconds < milliseconds);
+            long frames = (milliseconds * 60L + 999) / 1000;
+            Frames(() => --frames > 0);
         }
 
         public static void End()
