@@ -49,10 +49,7 @@ namespace System.Windows.Media
     {
         public SolidColorBrush(Color color)
         {
-            this.Color = color;
         }
-
-        public Color Color { get; set; }
     }
 
     public class ImageSource
@@ -149,10 +146,7 @@ namespace System.Windows.Media.Imaging
     {
         public BitmapImage(Uri uriSource)
         {
-            this.UriSource = uriSource;
         }
-
-        public Uri UriSource { get; set; }
     }
 }
 
