@@ -18,7 +18,7 @@ namespace SpaceRocks
         private const double SPEED = 1.5;
         private const int BASE_RADIUS = 15;
         private const int BASE_POINT_VALUE = 25;
-        private Random rand = new Random();
+        private static Random rand = new Random();
 
         private double _angle = 90;
         
@@ -166,7 +166,7 @@ namespace SpaceRocks
             AsteroidSize newSize = (AsteroidSize) (((int) _size) - 1);
             Asteroid s = new Asteroid(newSize, this._canvas);
 
-            s.Angle = Utils.ShiftNDegrees(s.Angle, rand.Next(29, 90));
+            s.Angle = Utils.ShiftNDegrees(this.Angle, rand.Next(29, 90));
             s.X = X;
             s.Y = Y;
 

@@ -75,7 +75,7 @@ namespace SpaceRocks
         {
             // F9 goes back through App.ShowGame to restart. S respawns the ship after a death, and
             // CreateShip ignores it while a ship exists or the game is over. U summons the saucer
-            // at once.
+            // at once while the game runs.
             if (e.Key == Key.F9)
                 App.ShowGame();
             if (e.Key == Key.S)
@@ -242,8 +242,8 @@ namespace SpaceRocks
 
         private void CreateUFO()
         {
-            // Only one saucer can exist at a time.
-            if (this.ufo != null)
+            // Only one saucer can exist at a time, and none after game over.
+            if (this.ufo != null || this._gameOver)
                 return;
             this.ufo = new UFO();
             this.ufo.Y = _randomizer.Next(Convert.ToInt32(ufo.Height), Convert.ToInt32(this.Height - ufo.Height));

@@ -91,19 +91,18 @@ namespace SpaceRocks
 		}
 
 		/// <summary>
-		/// This handler is shared by both sounds.
+		/// This handler is shared by both sounds; only the thrust clip ending clears the flag.
 		/// </summary>
 		void Sound_MediaEnded(object sender, RoutedEventArgs e)
 		{
-			_isSoundPlaying = false;
+			if (sender == _thrustSound)
+				_isSoundPlaying = false;
 		}
 		/// <summary>
 		///     Play the thrust sound from the beginning, but not if it's already playing
 		/// </summary>
 		public void PlayThrustSound()
 		{
-			// Both sounds' MediaEnded clear this one flag, so a laser clip finishing also lets the
-			// thrust sound restart while it may still be playing.
 			if (_isSoundPlaying == true) return;
 			_isSoundPlaying = true;
 

@@ -8,13 +8,14 @@ namespace SpaceRocks
 {
     public static class Utils
     {
+        private static Random rand = new Random();
+
         /// <summary>
         /// Picks an X in the left quarter or the right quarter of the canvas. Example: canvas 800
         /// and control 90 give 89..199 or 599..709, since Next excludes its upper bound.
         /// </summary>
         public static int GetRandomXCoord(Canvas canvas, FrameworkElement control1)
         {
-            Random rand = new Random();
             double min, max;
 
             if (rand.Next(0, 2)%2 == 0)
@@ -49,8 +50,6 @@ namespace SpaceRocks
         /// </summary>
         public static int GetRandomYCoord(double maxHeight, FrameworkElement control1, double pctFromBorder)
         {
-            Random rand = new Random();
-
             double min, max;
             if (rand.Next(0, 2)%2 == 0)
             {

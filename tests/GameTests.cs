@@ -316,6 +316,11 @@ namespace SpaceRocks.Tests
             Assert.NotSame(page, next);
             Assert.Equal("Lives: 3", Text(next, "txtLives").Text);
             Assert.Single(Shown<SpaceShip>(next));
+
+            Tap(Key.F9);
+            Tap(Key.U);
+            Assert.Empty(Shown<UFO>(next));
+            Assert.Single(Shown<UFO>((Page)App.myApp.root.Children.Single()));
         }
 
         [Fact]
