@@ -125,17 +125,15 @@ namespace SpaceRocks
                 return;
             Bullet bullet = new Bullet();
             bullet.Stroke = new SolidColorBrush(Colors.Blue);
-            double angle = Utils.DegreesToRadian(ship.RotationAngle);
             bullet.SetValue(Canvas.LeftProperty, Convert.ToDouble(ship.GetValue(Canvas.LeftProperty)) + 21);
             bullet.SetValue(Canvas.TopProperty, Convert.ToDouble(ship.GetValue(Canvas.TopProperty)) + 17);
             bullet.SetValue(Canvas.ZIndexProperty, 1);                        
             // Wraps the rotation into one turn: 370 / 360 = 1.0277..., whose fractional part times
             // 360 gives 10. A negative angle stays negative, so -30 stays -30. Decimal is used so
             // the remainder is exact.
-            decimal test = decimal.Divide((decimal)ship.RotationAngle, 360);
-            decimal test2 = test % 1.0m;
-            double test3 = (double)(360 * test2);
-            bullet.Angle = test3;
+            decimal turns = decimal.Divide((decimal)ship.RotationAngle, 360);
+            decimal partTurn = turns % 1.0m;
+            bullet.Angle = (double)(360 * partTurn);
             this._shipBullets.Add(bullet);
             this.gameSurface.Children.Add(bullet);
             shipLastFired = System.DateTime.Now;
@@ -159,10 +157,9 @@ namespace SpaceRocks
             int rand = this._randomizer.Next(0, 40);
             if (this._randomizer.Next(0, 2) % 2 == 0)
                 rand *= -1;
-            double test = Utils.ShiftNDegrees(angle, rand);
             bullet.X = ufo.X;
             bullet.Y = ufo.Y;
-            bullet.Angle = test;
+            bullet.Angle = Utils.ShiftNDegrees(angle, rand);
             ufoLastFired = System.DateTime.Now;
             this._ufoBullets.Add(bullet);
             this.gameSurface.Children.Add(bullet);
@@ -296,15 +293,15 @@ namespace SpaceRocks
             if (System.DateTime.Now < this.lastStarFlicker.AddSeconds(1))
                 return;
                         
-            double x = _randomizer.Next(10, 101) * .01;
+            double opacity = _randomizer.Next(10, 101) * .01;
             // About once a second, 26 randomly chosen stars (repeats allowed) take one shared
-            // opacity from 0.10 to 1.00. The index bound of 80 assumes the list holds at least
+            // opacity from 0.10 to 1.00. The index bound assumes the list holds at least
             // STAR_COUNT stars.
             for (int z = 0; z < 26; z++)
             {
-                int y = this._randomizer.Next(0, 80);
-                Star b = this._stars[y];
-                b.Opacity = x;
+                int index = this._randomizer.Next(0, STAR_COUNT);
+                Star star = this._stars[index];
+                star.Opacity = opacity;
             }
             lastStarFlicker = System.DateTime.Now;                      
         }
@@ -486,7 +483,6 @@ namespace SpaceRocks
 
         private void GameOver()
         {
-            DateTime date = DateTime.Now;
             this._gameOver = true;
             this._mainLoop.Stop();
             this._ufoLoop.Stop();
