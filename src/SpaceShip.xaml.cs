@@ -64,7 +64,7 @@ namespace SpaceRocks
 		/// <summary>
 		///     Constructor - set the sound sources and default them to "off" states, set our "angles" and positions
 		/// </summary>
-		/// <param name="parent">The canvas created in MainPage.cs</param>
+		/// <param name="parent">The canvas created in Page.xaml.cs</param>
 		public SpaceShip(Canvas parent)
 		{
 			InitializeComponent();

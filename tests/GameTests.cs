@@ -15,7 +15,7 @@ using Xunit;
 namespace SpaceRocks.Tests
 {
     /// <summary>
-    /// One test a job of the game, played through the plug-in stand-in's host calls.
+    /// One test for each thing the game offers, played through the plug-in stand-in's host calls.
     /// </summary>
     public class GameTests : IDisposable
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace SpaceRocks.Tests
 {
     /// <summary>
-    /// The rules that the jobs rest on: headings, hits and splits.
+    /// The rules that the game rests on: headings, hits and splits.
     /// </summary>
     public class RuleTests
     {
